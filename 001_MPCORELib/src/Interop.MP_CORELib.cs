@@ -1,0 +1,924 @@
+namespace MP_CORELib
+{
+    /// <summary>
+    /// One sink object per subscription. The engine calls every advised sink for every event, and
+    /// each sink forwards only the one event whose delegate was set on it. All other calls hit a
+    /// null check and return without effect.
+    /// </summary>
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
+    public sealed class _IMPEvents_SinkHelper : _IMPEvents
+    {
+        /// <summary>
+        /// A null delegate makes the call a no-op, which is how a sink ignores events it was not
+        /// created for.
+        /// </summary>
+        public void OnStartJob()
+        {
+            if (this.m_OnStartJobDelegate != null)
+            {
+                this.m_OnStartJobDelegate();
+            }
+        }
+
+        public void OnError(int a, string b)
+        {
+            if (this.m_OnErrorDelegate != null)
+            {
+                this.m_OnErrorDelegate(a, b);
+            }
+        }
+
+        
+        public void OnPagePrinted(int a)
+        {
+            if (this.m_OnPagePrintedDelegate != null)
+            {
+                this.m_OnPagePrintedDelegate(a);
+            }
+        }
+
+        public void OnAllPagesPrinted()
+        {
+            if (this.m_OnAllPagesPrintedDelegate != null)
+            {
+                this.m_OnAllPagesPrintedDelegate();
+            }
+        }
+
+
+        public void OnProgress(string a, int b)
+        {
+            if (this.m_OnProgressDelegate != null)
+            {
+                this.m_OnProgressDelegate(a, b);
+            }
+        }
+
+        public void OnPageReady(int a, string b)
+        {
+            if (this.m_OnPageReadyDelegate != null)
+            {
+                this.m_OnPageReadyDelegate(a, b);
+            }
+        }
+
+        public void OnCancelJob()
+        {
+            if (this.m_OnCancelJobDelegate != null)
+            {
+                this.m_OnCancelJobDelegate();
+            }
+        }
+
+        public void OnUnload()
+        {
+            if (this.m_OnUnloadDelegate != null)
+            {
+                this.m_OnUnloadDelegate();
+            }
+        }
+
+        public void OnRewindJob()
+        {
+            if (this.m_OnRewindJobDelegate != null)
+            {
+                this.m_OnRewindJobDelegate();
+            }
+        }
+
+
+        public void OnSetDocName(string a)
+        {
+            if (this.m_OnSetDocNameDelegate != null)
+            {
+                this.m_OnSetDocNameDelegate(a);
+            }
+        }
+
+        public void OnChangePrinter(string a)
+        {
+            if (this.m_OnChangePrinterDelegate != null)
+            {
+                this.m_OnChangePrinterDelegate(a);
+            }
+        }
+
+        /// <summary>
+        /// Only the event provider creates sinks. All delegate slots start null and the cookie
+        /// starts at 0 until Advise returns the real one.
+        /// </summary>
+        internal _IMPEvents_SinkHelper()
+        {
+            this.m_dwCookie = 0;
+            this.m_OnStartJobDelegate = null;
+            this.m_OnErrorDelegate = null;
+            this.m_OnPagePrintedDelegate = null;
+            this.m_OnAllPagesPrintedDelegate = null;
+            this.m_OnProgressDelegate = null;
+            this.m_OnPageReadyDelegate = null;
+            this.m_OnCancelJobDelegate = null;
+            this.m_OnUnloadDelegate = null;
+            this.m_OnRewindJobDelegate = null;
+            this.m_OnSetDocNameDelegate = null;
+            this.m_OnChangePrinterDelegate = null;
+        }
+
+        // Fields
+        public _IMPEvents_OnStartJobEventHandler m_OnStartJobDelegate;
+        public _IMPEvents_OnErrorEventHandler m_OnErrorDelegate;
+        public _IMPEvents_OnPagePrintedEventHandler m_OnPagePrintedDelegate;
+        public _IMPEvents_OnAllPagesPrintedEventHandler m_OnAllPagesPrintedDelegate;
+        public _IMPEvents_OnProgressEventHandler m_OnProgressDelegate;
+        public _IMPEvents_OnPageReadyEventHandler m_OnPageReadyDelegate;
+        public _IMPEvents_OnCancelJobEventHandler m_OnCancelJobDelegate;
+        public _IMPEvents_OnUnloadEventHandler m_OnUnloadDelegate;
+        public _IMPEvents_OnRewindJobEventHandler m_OnRewindJobDelegate;
+        public _IMPEvents_OnSetDocNameEventHandler m_OnSetDocNameDelegate;
+        public _IMPEvents_OnChangePrinterEventHandler m_OnChangePrinterDelegate;
+
+        /// <summary>
+        /// Holds the cookie from IConnectionPoint.Advise, which Unadvise needs to detach exactly
+        /// this sink.
+        /// </summary>
+        public int m_dwCookie;
+    }
+
+    /// <summary>
+    /// Connects managed event handlers to the engine's _IMPEvents connection point. The connection
+    /// point is looked up lazily on the first add_ call and released when the last handler is
+    /// removed.
+    /// </summary>
+    internal sealed class _IMPEvents_EventProvider : _IMPEvents_Event, System.IDisposable
+    {
+        /// <summary>
+        /// Set once in the constructor and kept for the provider's lifetime, so the connection
+        /// point can be looked up again after a full release.
+        /// </summary>
+        private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        /// <summary>
+        /// Holds one _IMPEvents_SinkHelper per subscription, in subscription order. It is null
+        /// whenever m_ConnectionPoint is null.
+        /// </summary>
+        private System.Collections.ArrayList m_aEventSinkHelpers;
+        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+
+        private void Init()
+        {
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
+            // These 16 bytes go to Guid(byte[]), which reads the first three groups little-endian,
+            // so reordering them yields a different interface ID and FindConnectionPoint would no
+            // longer match the _IMPEvents connection point.
+            var val = new byte[] { 0xc5, 0xf6, 0xda, 0xbc, 0xa2, 0x8c, 0xea, 0x4e, 0xa2, 0x99, 0x45, 0xf0, 0xfe, 0x03, 0x65, 0xf5 };
+            System.Guid IID__IMPEvents = new System.Guid(val);
+
+            // FindConnectionPoint throws a COMException if the container has no point for this
+            // interface. m_ConnectionPoint then stays null and no list is created, so the calling
+            // add_ method fails before anything is advised.
+            m_ConnectionPointContainer.FindConnectionPoint(ref IID__IMPEvents,out pCP);
+            m_ConnectionPoint = pCP;
+            // The helper list is only created here, and Init only runs while m_ConnectionPoint is
+            // null, so the list and the connection point are set and cleared together.
+            m_aEventSinkHelpers = new System.Collections.ArrayList();
+        }
+
+        public void add_OnStartJob(_IMPEvents_OnStartJobEventHandler handler)
+        {
+            // Every add_ and remove_ method locks the same object, so Init, Advise and the list
+            // changes of two subscriptions never interleave. The finally block releases the lock
+            // even when Advise or Init throws.
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                // Each subscription gets its own sink and its own Advise cookie, even for the same
+                // event, so Unadvise can detach one handler without touching the others.
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                // The handler is attached after Advise returns. An event raised in between reaches
+                // a sink with no delegate and is ignored by its null check.
+                cookie.m_OnStartJobDelegate = handler;
+                // The sink is added to the list only after Advise succeeded. A failed Advise
+                // therefore leaves no entry that remove_ could try to Unadvise.
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnStartJob(_IMPEvents_OnStartJobEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                // A null list means nothing is subscribed, either never or since the last remove,
+                // so removing does nothing. A handler that was never added also leaves everything
+                // unchanged.
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        // Delegate.Equals compares target and method, so a new delegate over the
+                        // same method and instance matches. Only the first matching helper is
+                        // removed per call, and a handler added twice needs two removes.
+                        if ((helper.m_OnStartJobDelegate != null) && helper.m_OnStartJobDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            // count is taken before RemoveAt, so count <= 1 means the helper just
+                            // removed was the last one. The connection point is then released and
+                            // both fields are nulled, and the next add_ call runs Init again.
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            // Leaving right after RemoveAt keeps the loop from reading indexes
+                            // that shifted down or running past the shortened list.
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        /// <summary>
+        /// Same pattern as add_OnStartJob. Only the delegate slot filled on the sink differs.
+        /// </summary>
+        public void add_OnError(_IMPEvents_OnErrorEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnErrorDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        /// <summary>
+        /// Same pattern as remove_OnStartJob. Matching uses the OnError slot, so a sink made for
+        /// another event is never removed here.
+        /// </summary>
+        public void remove_OnError(_IMPEvents_OnErrorEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnErrorDelegate != null) && helper.m_OnErrorDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void add_OnPagePrinted(_IMPEvents_OnPagePrintedEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnPagePrintedDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnPagePrinted(_IMPEvents_OnPagePrintedEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnPagePrintedDelegate != null) && helper.m_OnPagePrintedDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void add_OnAllPagesPrinted(_IMPEvents_OnAllPagesPrintedEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnAllPagesPrintedDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnAllPagesPrinted(_IMPEvents_OnAllPagesPrintedEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnAllPagesPrintedDelegate != null) && helper.m_OnAllPagesPrintedDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void add_OnProgress(_IMPEvents_OnProgressEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnProgressDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnProgress(_IMPEvents_OnProgressEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnProgressDelegate != null) && helper.m_OnProgressDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void add_OnPageReady(_IMPEvents_OnPageReadyEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnPageReadyDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnPageReady(_IMPEvents_OnPageReadyEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnPageReadyDelegate != null) && helper.m_OnPageReadyDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void add_OnCancelJob(_IMPEvents_OnCancelJobEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnCancelJobDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnCancelJob(_IMPEvents_OnCancelJobEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnCancelJobDelegate != null) && helper.m_OnCancelJobDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void add_OnUnload(_IMPEvents_OnUnloadEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnUnloadDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnUnload(_IMPEvents_OnUnloadEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnUnloadDelegate != null) && helper.m_OnUnloadDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void add_OnRewindJob(_IMPEvents_OnRewindJobEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnRewindJobDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnRewindJob(_IMPEvents_OnRewindJobEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnRewindJobDelegate != null) && helper.m_OnRewindJobDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void add_OnSetDocName(_IMPEvents_OnSetDocNameEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnSetDocNameDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnSetDocName(_IMPEvents_OnSetDocNameEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnSetDocNameDelegate != null) && helper.m_OnSetDocNameDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void add_OnChangePrinter(_IMPEvents_OnChangePrinterEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    Init();
+                }
+                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
+                int num = 0;
+                m_ConnectionPoint.Advise(cookie, out num);
+                cookie.m_dwCookie = num;
+                cookie.m_OnChangePrinterDelegate = handler;
+                m_aEventSinkHelpers.Add(cookie);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
+        public void remove_OnChangePrinter(_IMPEvents_OnChangePrinterEventHandler handler)
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_aEventSinkHelpers != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IMPEvents_SinkHelper helper = (_IMPEvents_SinkHelper) m_aEventSinkHelpers[i];
+                        if ((helper.m_OnChangePrinterDelegate != null) && helper.m_OnChangePrinterDelegate.Equals(handler))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(i);
+                            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                            if (count <= 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+        /// <summary>
+        /// The cast throws InvalidCastException if the object does not implement
+        /// IConnectionPointContainer. Nothing is advised until a handler is added.
+        /// </summary>
+        public _IMPEvents_EventProvider(object container)
+        {
+            m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer) container;
+        }
+
+        #region IDisposable Members
+
+
+        public void Dispose()
+        {
+            Finalize();
+            System.GC.SuppressFinalize(this);
+        }
+        #endregion
+    }
+}
+
+namespace MP_CORELib
+{
+    /// <summary>
+    /// DefaultMember("Item") lets languages that honour default members use Item as the indexer. It
+    /// returns a BSTR, which arrives as a managed string.
+    /// </summary>
+    [System.Runtime.InteropServices.ComImport]
+    [System.Runtime.InteropServices.Guid("1B52F3DF-CEAE-4DFC-8954-F9C6A64D3137")]
+    [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
+    [System.Reflection.DefaultMember("Item")]
+    [System.Runtime.InteropServices.TypeLibType(256)]
+    public interface IImageCollection
+    {
+        /// <summary>
+        /// InternalCall members have no managed body. Calls go through COM interop, so member order
+        /// in a ComImport interface has to match the COM vtable slot order, and members must not be
+        /// reordered or inserted.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+        string Item([System.Runtime.InteropServices.In] int index);
+    }
+}
+
+namespace MP_CORELib
+{
+    /// <summary>
+    /// Member order maps to the engine's vtable, and the DispIds map to its dispatch IDs. Both must
+    /// stay as declared.
+    /// </summary>
+    [System.Runtime.InteropServices.ComImport]
+    [System.Runtime.InteropServices.TypeLibType(4160)]
+    [System.Runtime.InteropServices.Guid("60FDE45D-BB59-4789-AEA4-80632F03B926")]
+    public interface IMP
+    {
+        /// <summary>
+        /// The getter and setter share DispId 3 and are marked SpecialName, so together they form
+        /// one parameterised TransportParam property. Values travel as VARIANTs, which is why they
+        /// are typed as object.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)]
+        [System.Runtime.InteropServices.DispId(3)]
+        [System.Runtime.CompilerServices.SpecialName]
+        object get_TransportParam([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string plugin, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string param);
+        /// <summary>
+        /// pVal is marshalled as a VARIANT, so it must be a type COM interop can turn into one.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(3)]
+        [System.Runtime.CompilerServices.SpecialName]
+        void set_TransportParam([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string plugin, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string param, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object pVal);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(5)]
+        void Stop();
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(6)]
+        void SaveConfiguration();
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(10)]
+        void PreparePage([System.Runtime.InteropServices.In] int page_id);
+        /// <summary>
+        /// Same get and set pairing as TransportParam, under DispId 13, with plugin and param names
+        /// passed as BSTRs.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)]
+        [System.Runtime.InteropServices.DispId(13)]
+        [System.Runtime.CompilerServices.SpecialName]
+        object get_FormatParam([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string plugin, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string param);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(13)]
+        [System.Runtime.CompilerServices.SpecialName]
+        void set_FormatParam([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string plugin, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string param, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object pVal);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(14)]
+        void SendPage([System.Runtime.InteropServices.In] int page_id);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(15)]
+        void SendAll();
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(16)]
+        void CancelJob();
+        /// <summary>
+        /// Only a setter is declared for DispId 22, so this value can be written but not read
+        /// through this interface.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(22)]
+        [System.Runtime.CompilerServices.SpecialName]
+        void set_ValueNoRedraw([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string Name, [System.Runtime.InteropServices.In] int p1);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(25)]
+        void CancelAllJobs();
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(26)]
+        void SaveCommonConfiguration();
+    }
+}
