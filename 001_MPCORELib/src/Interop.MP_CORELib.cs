@@ -802,6 +802,72 @@ namespace MP_CORELib
                 System.Threading.Monitor.Exit(this);
             }
         }
+        event _IMPEvents_OnStartJobEventHandler _IMPEvents_Event.OnStartJob
+        {
+            add { add_OnStartJob(value); }
+            remove { remove_OnStartJob(value); }
+        }
+
+        event _IMPEvents_OnErrorEventHandler _IMPEvents_Event.OnError
+        {
+            add { add_OnError(value); }
+            remove { remove_OnError(value); }
+        }
+
+        event _IMPEvents_OnPagePrintedEventHandler _IMPEvents_Event.OnPagePrinted
+        {
+            add { add_OnPagePrinted(value); }
+            remove { remove_OnPagePrinted(value); }
+        }
+
+        event _IMPEvents_OnAllPagesPrintedEventHandler _IMPEvents_Event.OnAllPagesPrinted
+        {
+            add { add_OnAllPagesPrinted(value); }
+            remove { remove_OnAllPagesPrinted(value); }
+        }
+
+        event _IMPEvents_OnProgressEventHandler _IMPEvents_Event.OnProgress
+        {
+            add { add_OnProgress(value); }
+            remove { remove_OnProgress(value); }
+        }
+
+        event _IMPEvents_OnPageReadyEventHandler _IMPEvents_Event.OnPageReady
+        {
+            add { add_OnPageReady(value); }
+            remove { remove_OnPageReady(value); }
+        }
+
+        event _IMPEvents_OnCancelJobEventHandler _IMPEvents_Event.OnCancelJob
+        {
+            add { add_OnCancelJob(value); }
+            remove { remove_OnCancelJob(value); }
+        }
+
+        event _IMPEvents_OnUnloadEventHandler _IMPEvents_Event.OnUnload
+        {
+            add { add_OnUnload(value); }
+            remove { remove_OnUnload(value); }
+        }
+
+        event _IMPEvents_OnRewindJobEventHandler _IMPEvents_Event.OnRewindJob
+        {
+            add { add_OnRewindJob(value); }
+            remove { remove_OnRewindJob(value); }
+        }
+
+        event _IMPEvents_OnSetDocNameEventHandler _IMPEvents_Event.OnSetDocName
+        {
+            add { add_OnSetDocName(value); }
+            remove { remove_OnSetDocName(value); }
+        }
+
+        event _IMPEvents_OnChangePrinterEventHandler _IMPEvents_Event.OnChangePrinter
+        {
+            add { add_OnChangePrinter(value); }
+            remove { remove_OnChangePrinter(value); }
+        }
+
         /// <summary>
         /// The cast throws InvalidCastException if the object does not implement
         /// IConnectionPointContainer. Nothing is advised until a handler is added.
@@ -818,6 +884,32 @@ namespace MP_CORELib
         {
             Finalize();
             System.GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Called by Dispose. Under the same lock as add_ and remove_, every sink still in the list
+        /// is unadvised and the connection point is released, so a later add_ runs Init again.
+        /// </summary>
+        private void Finalize()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_IMPEvents_SinkHelper helper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
         }
         #endregion
     }
@@ -920,5 +1012,115 @@ namespace MP_CORELib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(26)]
         void SaveCommonConfiguration();
+    }
+}
+
+namespace MP_CORELib
+{
+    /// <summary>
+    /// The engine's event interface, which it calls on every advised sink by DispId. No type
+    /// library is at hand, so the DispIds follow the sink helper's method order.
+    /// </summary>
+    [System.Runtime.InteropServices.ComImport]
+    [System.Runtime.InteropServices.Guid("BCDAF6C5-8CA2-4EEA-A299-45F0FE0365F5")]
+    [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
+    public interface _IMPEvents
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(1)]
+        void OnStartJob();
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(2)]
+        void OnError(int a, string b);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(3)]
+        void OnPagePrinted(int a);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(4)]
+        void OnAllPagesPrinted();
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(5)]
+        void OnProgress(string a, int b);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(6)]
+        void OnPageReady(int a, string b);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(7)]
+        void OnCancelJob();
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(8)]
+        void OnUnload();
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(9)]
+        void OnRewindJob();
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(10)]
+        void OnSetDocName(string a);
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.InteropServices.DispId(11)]
+        void OnChangePrinter(string a);
+    }
+}
+
+namespace MP_CORELib
+{
+    /// <summary>
+    /// One delegate per engine event, taking what the sink helper passes on.
+    /// </summary>
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnStartJobEventHandler();
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnErrorEventHandler(int a, string b);
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnPagePrintedEventHandler(int a);
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnAllPagesPrintedEventHandler();
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnProgressEventHandler(string a, int b);
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnPageReadyEventHandler(int a, string b);
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnCancelJobEventHandler();
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnUnloadEventHandler();
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnRewindJobEventHandler();
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnSetDocNameEventHandler(string a);
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _IMPEvents_OnChangePrinterEventHandler(string a);
+}
+
+namespace MP_CORELib
+{
+    /// <summary>
+    /// The engine's events as .NET events. When a handler is attached, the runtime creates the
+    /// provider named here over the engine.
+    /// </summary>
+    [System.Runtime.InteropServices.ComEventInterface(typeof(_IMPEvents), typeof(_IMPEvents_EventProvider))]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public interface _IMPEvents_Event
+    {
+        event _IMPEvents_OnStartJobEventHandler OnStartJob;
+        event _IMPEvents_OnErrorEventHandler OnError;
+        event _IMPEvents_OnPagePrintedEventHandler OnPagePrinted;
+        event _IMPEvents_OnAllPagesPrintedEventHandler OnAllPagesPrinted;
+        event _IMPEvents_OnProgressEventHandler OnProgress;
+        event _IMPEvents_OnPageReadyEventHandler OnPageReady;
+        event _IMPEvents_OnCancelJobEventHandler OnCancelJob;
+        event _IMPEvents_OnUnloadEventHandler OnUnload;
+        event _IMPEvents_OnRewindJobEventHandler OnRewindJob;
+        event _IMPEvents_OnSetDocNameEventHandler OnSetDocName;
+        event _IMPEvents_OnChangePrinterEventHandler OnChangePrinter;
     }
 }

@@ -29,5 +29,13 @@ namespace MPSETUPLib
         [MethodImpl(MethodImplOptions.InternalCall), DispId(6)]
         [return: MarshalAs(UnmanagedType.BStr)]
         public virtual extern string EnumerateAdditionalPrinters();
+
+        public virtual extern event _IMPSetupEvents_OnProgressEventHandler OnProgress;
+
+        public virtual extern event _IMPSetupEvents_OnErrorEventHandler OnError;
+
+        public virtual extern event _IMPSetupEvents_OnWarningEventHandler OnWarning;
+
+        public virtual extern event _IMPSetupEvents_OnQuestionEventHandler OnQuestion;
     }
 }

@@ -229,6 +229,30 @@ namespace MPSETUPLib
             }
         }
 
+        event _IMPSetupEvents_OnProgressEventHandler _IMPSetupEvents_Event.OnProgress
+        {
+            add { add_OnProgress(value); }
+            remove { remove_OnProgress(value); }
+        }
+
+        event _IMPSetupEvents_OnErrorEventHandler _IMPSetupEvents_Event.OnError
+        {
+            add { add_OnError(value); }
+            remove { remove_OnError(value); }
+        }
+
+        event _IMPSetupEvents_OnWarningEventHandler _IMPSetupEvents_Event.OnWarning
+        {
+            add { add_OnWarning(value); }
+            remove { remove_OnWarning(value); }
+        }
+
+        event _IMPSetupEvents_OnQuestionEventHandler _IMPSetupEvents_Event.OnQuestion
+        {
+            add { add_OnQuestion(value); }
+            remove { remove_OnQuestion(value); }
+        }
+
         /// <summary>
         /// The container must implement IConnectionPointContainer, or the cast throws; nothing is
         /// connected until the first handler is added.
@@ -242,6 +266,25 @@ namespace MPSETUPLib
         {
             Finalize();
             GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Unadvises every sink still attached and releases the connection point, so that a later
+        /// add starts again with Init.
+        /// </summary>
+        private void Finalize()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint == null)
+                    return;
+
+                foreach (_IMPSetupEvents_SinkHelper helper in m_aEventSinkHelpers)
+                    m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                Marshal.ReleaseComObject(((System.Object)(m_ConnectionPoint)));
+                m_ConnectionPoint = null;
+                m_aEventSinkHelpers = null;
+            }
         }
     }
 }
