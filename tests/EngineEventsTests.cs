@@ -67,6 +67,18 @@ public class EngineEventsTests
     }
 
     [Fact]
+    public void DisposeUnadvisesEverySinkStillAttached()
+    {
+        var events = component.Events<_IMPEvents_Event>();
+        events.OnStartJob += () => log.Add("start");
+        events.OnPagePrinted += page => log.Add("printed");
+
+        // The sinks are unadvised before the connection point is released, which needs the COM runtime.
+        Assert.Throws<System.PlatformNotSupportedException>(((System.IDisposable)events).Dispose);
+        Assert.Empty(component.Sinks);
+    }
+
+    [Fact]
     public void AComponentWithoutTheConnectionPointRefusesAndNothingIsAdvised()
     {
         var setup = new ConnectionPoints(typeof(MPSETUPLib._IMPSetupEvents).GUID);

@@ -54,6 +54,18 @@ public class SetupEventsTests
     }
 
     [Fact]
+    public void DisposeUnadvisesEverySinkStillAttached()
+    {
+        var events = component.Events<_IMPSetupEvents_Event>();
+        events.OnProgress += percents => log.Add("progress");
+        events.OnQuestion += text => 6;
+
+        // The sinks are unadvised before the connection point is released, which needs the COM runtime.
+        Assert.Throws<System.PlatformNotSupportedException>(((System.IDisposable)events).Dispose);
+        Assert.Empty(component.Sinks);
+    }
+
+    [Fact]
     public void AComponentWithoutTheConnectionPointRefusesAndNothingIsAdvised()
     {
         var engine = new ConnectionPoints(typeof(MP_CORELib._IMPEvents).GUID);
