@@ -925,7 +925,7 @@ namespace MP_CORELib
     [System.Runtime.InteropServices.Guid("1B52F3DF-CEAE-4DFC-8954-F9C6A64D3137")]
     [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Reflection.DefaultMember("Item")]
-    [System.Runtime.InteropServices.TypeLibType(256)]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FOleAutomation)]
     public interface IImageCollection
     {
         /// <summary>
@@ -946,7 +946,7 @@ namespace MP_CORELib
     /// stay as declared.
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
-    [System.Runtime.InteropServices.TypeLibType(4160)]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FDual | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     [System.Runtime.InteropServices.Guid("60FDE45D-BB59-4789-AEA4-80632F03B926")]
     public interface IMP
     {

@@ -8,7 +8,7 @@ namespace MPSETUPLib
     /// DispIds must match the component's type library, because late-bound callers reach these
     /// methods by number.
     /// </summary>
-    [ComImport, Guid("CFA1603C-D60A-4896-B46F-FD4BF02921F8"), TypeLibType(((System.Int16)(4160)))]
+    [ComImport, Guid("CFA1603C-D60A-4896-B46F-FD4BF02921F8"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface IMPSetup
     {
         /// <summary>

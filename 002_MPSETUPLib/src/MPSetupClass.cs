@@ -8,7 +8,7 @@ namespace MPSETUPLib
     /// ComSourceInterfaces exposes _IMPSetupEvents, so the component's On* notifications can be
     /// attached as ordinary .NET events.
     /// </summary>
-    [ComImport, ComSourceInterfaces("MPSETUPLib._IMPSetupEvents\0\0"), TypeLibType(((System.Int16)(2))), Guid("12727FEB-6A92-4F41-928F-752A30531987"), ClassInterface(((System.Int16)(0)))]
+    [ComImport, ComSourceInterfaces("MPSETUPLib._IMPSetupEvents\0\0"), TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("12727FEB-6A92-4F41-928F-752A30531987"), ClassInterface(ClassInterfaceType.None)]
     public class MPSetupClass : IMPSetup, MPSetup, _IMPSetupEvents_Event
     {
         /// <summary>

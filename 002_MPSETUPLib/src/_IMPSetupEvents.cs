@@ -7,7 +7,7 @@ namespace MPSETUPLib
     /// <summary>
     /// The component raises events by DispId, so these numbers must stay as it defines them.
     /// </summary>
-    [ComImport, Guid("A5ECAD06-CCB6-426D-9905-93EA347EE989"), TypeLibType(((System.Int16)(4096))), InterfaceType(((System.Int16)(2)))]
+    [ComImport, Guid("A5ECAD06-CCB6-426D-9905-93EA347EE989"), TypeLibType(TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _IMPSetupEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]

@@ -31,7 +31,7 @@ namespace MPSETUPLib
             // If the container has no such connection point, this throws and no sink is
             // registered.
             m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pCP;
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -78,7 +78,7 @@ namespace MPSETUPLib
                         // connection point is released and the next add runs Init again.
                         if (cnt == 1)
                         {
-                            Marshal.ReleaseComObject(((System.Object)(m_ConnectionPoint)));
+                            Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -125,7 +125,7 @@ namespace MPSETUPLib
                         m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                         if (cnt == 1)
                         {
-                            Marshal.ReleaseComObject(((System.Object)(m_ConnectionPoint)));
+                            Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -172,7 +172,7 @@ namespace MPSETUPLib
                         m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                         if (cnt == 1)
                         {
-                            Marshal.ReleaseComObject(((System.Object)(m_ConnectionPoint)));
+                            Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -219,7 +219,7 @@ namespace MPSETUPLib
                         m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                         if (cnt == 1)
                         {
-                            Marshal.ReleaseComObject(((System.Object)(m_ConnectionPoint)));
+                            Marshal.ReleaseComObject(m_ConnectionPoint);
                             m_ConnectionPoint = null;
                             m_aEventSinkHelpers = null;
                         }
@@ -281,7 +281,7 @@ namespace MPSETUPLib
 
                 foreach (_IMPSetupEvents_SinkHelper helper in m_aEventSinkHelpers)
                     m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-                Marshal.ReleaseComObject(((System.Object)(m_ConnectionPoint)));
+                Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
             }

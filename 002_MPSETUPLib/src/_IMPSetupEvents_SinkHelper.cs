@@ -8,7 +8,7 @@ namespace MPSETUPLib
     /// Each instance carries one handler; the other three delegates stay null, so a sink forwards
     /// only the event it was created for.
     /// </summary>
-    [TypeLibType(((System.Int16)(64))), ClassInterface(ClassInterfaceType.None)]
+    [TypeLibType(TypeLibTypeFlags.FDual), ClassInterface(ClassInterfaceType.None)]
     public sealed class _IMPSetupEvents_SinkHelper : _IMPSetupEvents
     {
         /// <summary>
@@ -40,9 +40,9 @@ namespace MPSETUPLib
         public int OnQuestion([In, MarshalAs(UnmanagedType.BStr)] string text)
         {
             if (m_OnQuestionDelegate != null)
-                return (int)m_OnQuestionDelegate(text);
+                return m_OnQuestionDelegate(text);
             else
-                return (int)0;
+                return 0;
         }
 
         internal _IMPSetupEvents_SinkHelper()
