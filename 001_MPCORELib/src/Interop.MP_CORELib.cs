@@ -194,18 +194,18 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
                 // Each subscription gets its own sink and its own Advise cookie, even for the same
                 // event, so Unadvise can detach one handler without touching the others.
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
                 // The handler is attached after Advise returns. An event raised in between reaches
                 // a sink with no delegate and is ignored by its null check.
-                cookie.m_OnStartJobDelegate = handler;
+                helper.m_OnStartJobDelegate = handler;
                 // The sink is added to the list only after Advise succeeded. A failed Advise
                 // therefore leaves no entry that remove_ could try to Unadvise.
-                m_aEventSinkHelpers.Add(cookie);
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -268,12 +268,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnErrorDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnErrorDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -326,12 +326,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnPagePrintedDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnPagePrintedDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -380,12 +380,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnAllPagesPrintedDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnAllPagesPrintedDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -434,12 +434,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnProgressDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnProgressDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -488,12 +488,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnPageReadyDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnPageReadyDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -542,12 +542,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnCancelJobDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnCancelJobDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -596,12 +596,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnUnloadDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnUnloadDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -650,12 +650,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnRewindJobDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnRewindJobDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -704,12 +704,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnSetDocNameDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnSetDocNameDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -758,12 +758,12 @@ namespace MP_CORELib
                 {
                     Init();
                 }
-                _IMPEvents_SinkHelper cookie = new _IMPEvents_SinkHelper();
-                int num = 0;
-                m_ConnectionPoint.Advise(cookie, out num);
-                cookie.m_dwCookie = num;
-                cookie.m_OnChangePrinterDelegate = handler;
-                m_aEventSinkHelpers.Add(cookie);
+                _IMPEvents_SinkHelper helper = new _IMPEvents_SinkHelper();
+                int dwCookie = 0;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_OnChangePrinterDelegate = handler;
+                m_aEventSinkHelpers.Add(helper);
             }
             finally
             {

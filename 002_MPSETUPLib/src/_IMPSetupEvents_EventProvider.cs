@@ -23,14 +23,14 @@ namespace MPSETUPLib
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
             // Interface ID by which the event connection point is looked up on the container.
-            Guid tmp = new Guid(new byte[]
+            Guid IID__IMPSetupEvents = new Guid(new byte[]
 		{
 			0x6, 0xad, 0xec, 0xa5, 0xb6, 0xcc, 0x6d, 0x42, 0x99, 0x5, 0x93, 0xea, 0x34, 0x7e, 0xe9, 0x89
 		});
 
             // If the container has no such connection point, this throws and no sink is
             // registered.
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
+            m_ConnectionPointContainer.FindConnectionPoint(ref IID__IMPSetupEvents, out pCP);
             m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new ArrayList();
         }
