@@ -169,8 +169,7 @@ namespace MP_CORELib
             // These 16 bytes go to Guid(byte[]), which reads the first three groups little-endian,
             // so reordering them yields a different interface ID and FindConnectionPoint would no
             // longer match the _IMPEvents connection point.
-            var val = new byte[] { 0xc5, 0xf6, 0xda, 0xbc, 0xa2, 0x8c, 0xea, 0x4e, 0xa2, 0x99, 0x45, 0xf0, 0xfe, 0x03, 0x65, 0xf5 };
-            System.Guid IID__IMPEvents = new System.Guid(val);
+            System.Guid IID__IMPEvents = new System.Guid(new byte[] { 0xc5, 0xf6, 0xda, 0xbc, 0xa2, 0x8c, 0xea, 0x4e, 0xa2, 0x99, 0x45, 0xf0, 0xfe, 0x03, 0x65, 0xf5 });
 
             // FindConnectionPoint throws a COMException if the container has no point for this
             // interface. m_ConnectionPoint then stays null and no list is created, so the calling

@@ -64,8 +64,7 @@ namespace MPSETUPLib
                     return;
 
                 int cnt = m_aEventSinkHelpers.Count;
-                int index = 0;
-                for ( ; index < cnt; index++)
+                for (int index = 0; index < cnt; index++)
                 {
                     _IMPSetupEvents_SinkHelper helper = (_IMPSetupEvents_SinkHelper)m_aEventSinkHelpers[index];
                     // Only the first sink whose handler compares equal is removed, so a handler
@@ -115,8 +114,7 @@ namespace MPSETUPLib
                     return;
 
                 int cnt = m_aEventSinkHelpers.Count;
-                int index = 0;
-                for ( ; index < cnt; index++)
+                for (int index = 0; index < cnt; index++)
                 {
                     _IMPSetupEvents_SinkHelper helper = (_IMPSetupEvents_SinkHelper)m_aEventSinkHelpers[index];
                     if (helper.m_OnErrorDelegate != null && helper.m_OnErrorDelegate.Equals(handler))
@@ -162,8 +160,7 @@ namespace MPSETUPLib
                     return;
 
                 int cnt = m_aEventSinkHelpers.Count;
-                int index = 0;
-                for ( ; index < cnt; index++)
+                for (int index = 0; index < cnt; index++)
                 {
                     _IMPSetupEvents_SinkHelper helper = (_IMPSetupEvents_SinkHelper)m_aEventSinkHelpers[index];
                     if (helper.m_OnWarningDelegate != null && helper.m_OnWarningDelegate.Equals(handler))
@@ -209,8 +206,7 @@ namespace MPSETUPLib
                     return;
 
                 int cnt = m_aEventSinkHelpers.Count;
-                int index = 0;
-                for ( ; index < cnt; index++)
+                for (int index = 0; index < cnt; index++)
                 {
                     _IMPSetupEvents_SinkHelper helper = (_IMPSetupEvents_SinkHelper)m_aEventSinkHelpers[index];
                     if (helper.m_OnQuestionDelegate != null && helper.m_OnQuestionDelegate.Equals(handler))
